@@ -25,7 +25,7 @@ namespace ZalnoLia
 
                     olst.Add(luri.AbsoluteUri);
                 }
-                catch (UriFormatException)
+                catch (Exception)
                 {
 
                 }
