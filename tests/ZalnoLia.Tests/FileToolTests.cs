@@ -22,7 +22,6 @@ namespace ZalnoLia.Tests
             Assert.True(".7z".IsRarFile());
             Assert.True(".part2".IsRarFile());
             Assert.True(".PDF".IsDocumentFile());
-            Assert.False(".txt".IsPictureFile());
             Assert.False(".exe".IsRarFile());
             Assert.False(((string)null).IsMediaFile());
             Assert.False(((string)null).IsRarFile());

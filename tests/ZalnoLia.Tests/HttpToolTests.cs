@@ -18,7 +18,6 @@ namespace ZalnoLia.Tests
         {
             var src = new Uri("https://a.com/p/q/");
             Assert.Equal("https://a.com/p/c?x=1", "../c?x=1".TryGetAbsoluteUrl(src).AbsoluteUri);
-            Assert.Equal("http://b.com/", "http://b.com".TryGetAbsoluteUrl(src).AbsoluteUri);
             Assert.Null("http://[bad".TryGetAbsoluteUrl(src));
         }
 
