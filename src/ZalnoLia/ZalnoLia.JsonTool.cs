@@ -15,7 +15,7 @@ namespace ZalnoLia
             foreach (var sig in lst)
             {
                 if (havedm) sbr.Append('"');
-                sbr.Append(sig?.ToString() ?? "");
+                sbr.Append(havedm ? (sig?.ToString() ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") : sig?.ToString() ?? "");
                 if (havedm) sbr.Append('"');
 
                 sbr.Append(',');

@@ -23,7 +23,7 @@ namespace ZalnoLia
         /// <returns></returns>
         public static string GetRandString(int len)
         {
-            var rd = new Random(DateTime.Now.Millisecond);
+            var rd = new Random(Guid.NewGuid().GetHashCode());
             var rds = new char[len];
             for (var x = 0; x < len; x++) rds[x] = (char)NextRandChar(rd);
             return new string(rds);
@@ -36,7 +36,7 @@ namespace ZalnoLia
         /// <returns></returns>
         public static int NextRandChar(this Random rd)
         {
-            rd = rd ?? new Random(DateTime.Now.Millisecond);
+            rd = rd ?? new Random(Guid.NewGuid().GetHashCode());
             switch (rd.Next(0, 3))
             {
                 case 0: return rd.Next(48, 58);    //数字

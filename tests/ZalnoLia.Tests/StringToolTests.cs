@@ -13,6 +13,8 @@ namespace ZalnoLia.Tests
             Assert.Equal(64, str.Length);
             Assert.All(str, c => Assert.True(c.IsCharOrNumber()));
             Assert.True(((char)((Random)null).NextRandChar()).IsCharOrNumber());
+            Assert.NotEqual(StringTool.GetRandString(32), StringTool.GetRandString(32));
+            Assert.True(Enumerable.Range(0, 20).Select(x => ((Random)null).NextRandChar()).Distinct().Count() > 1);
         }
 
         [Fact]
