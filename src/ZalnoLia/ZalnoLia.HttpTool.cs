@@ -28,7 +28,7 @@ namespace ZalnoLia
         }
 
         /// <summary>
-        ///     格式化字符串，让其支持http????的get字段串
+        ///     格式化字符串，让其支持http的get字段串
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
@@ -39,9 +39,9 @@ namespace ZalnoLia
 
         public static string GetSafeUrlName(this Uri uri)
         {
-            var lstgag = uri.Segments
+            var lastseg = uri.Segments
                 .Where(x => !string.IsNullOrWhiteSpace(x.Trim('/'))).LastOrDefault();
-            if (lstgag != null) return lstgag.Trim('/');
+            if (lastseg != null) return lastseg.Trim('/');
 
             return uri.Host;
         }
