@@ -107,23 +107,23 @@ namespace ZalnoLia
         /// </summary>
         /// <param name="path">文件夹</param>
         /// <param name="fname">希望的名字</param>
-        /// <param name="fm">                                                                                                                                                              返回地址栏里相对应的名字</param>
+        /// <param name="fm">返回地址栏里相对应的名字</param>
         /// <returns>返回最终名字</returns>
         public static string GetSafeFileName(this string path, string fname, out string fm)
         {
-            var left = Path.Combine(path, fname);
+            var fpath = Path.Combine(path, fname);
             fm = fname;
-            if (!File.Exists(left)) return left;
+            if (!File.Exists(fpath)) return fpath;
 
             var mainname = Path.GetFileNameWithoutExtension(fname);
             var extname = Path.GetExtension(fname);
             for (var x = 0; x < int.MaxValue; x++)
             {
                 fm = $"{mainname}{x}{extname}";
-                left = Path.Combine(path, fm);
-                if (!File.Exists(left))
+                fpath = Path.Combine(path, fm);
+                if (!File.Exists(fpath))
                 {
-                    return left;
+                    return fpath;
                 }
             }
 
@@ -132,10 +132,10 @@ namespace ZalnoLia
 
         public static string GetADateFileNameFromPath(this string wordpath, string exet)
         {
-            var dir = $"{wordpath.TrimEnd('\\')}\\{DateTime.Now:yyyy-MM-dd-HH-mm-ss-fffffff}{exet}";
+            var fpath = $"{wordpath.TrimEnd('\\')}\\{DateTime.Now:yyyy-MM-dd-HH-mm-ss-fffffff}{exet}";
 
-            if (File.Exists(dir)) return GetADateFileNameFromPath(wordpath, exet);
-            return dir;
+            if (File.Exists(fpath)) return GetADateFileNameFromPath(wordpath, exet);
+            return fpath;
         }
 
         public static string GetUniqueFileNameAt(this string path, Func<int, string> formatName)
